@@ -59,6 +59,7 @@ namespace MelsaVex.VRSystem
         {
             set
             {
+                cameraTarget = value;
                 if ((interiorCamera == true) && (value) && (value.gameObject.activeSelf == true))
                 {
                     transform.parent = value;

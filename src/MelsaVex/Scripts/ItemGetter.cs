@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace MelsaVex.VRSystem
+{
+    // the money pickup
+    public class ItemGetter : MonoBehaviour
+    {
+    }
+}
