@@ -142,6 +142,7 @@ namespace MelsaVex.Tests
             Start();
             EngineLoop.Play(AdvertisingConfig.TIME_PERIOD_TO_SHOW_ADVERTISING + 0.1f);
             Assert.Contains("ShowVideo -> AdversitingHandler:Update", log.ToString());
+            Assert.Equal("Debug mode!", TextOf("SpecificStoreInformation"));
             Assert.Equal(2500, Saved.playerMoney);
         }
 
