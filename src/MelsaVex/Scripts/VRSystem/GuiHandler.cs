@@ -233,8 +233,6 @@ namespace MelsaVex.VRSystem
                 {
                     VR_LoadingBarPercentajeLeft.text = ((int)VR_Loading_SomethingIntestingLastCounter).ToString() + "%";
                     VR_LoadingBarPercentajeRight.text = VR_LoadingBarPercentajeLeft.text;
-                    VR_LoadingBarPercentajeLeft.text = ((int)VR_Loading_SomethingIntestingLastCounter).ToString() + "%";
-                    VR_LoadingBarPercentajeRight.text = VR_LoadingBarPercentajeLeft.text;
                     //--
                     VR_LoadingBarTextLeft.text = VR_Loading_SomethingIntestingLastText;
                     VR_LoadingBarTextRight.text = VR_LoadingBarTextLeft.text;
@@ -247,14 +245,14 @@ namespace MelsaVex.VRSystem
 
                 VR_Loading.gameObject.SetActive(VR_Loading_SomethingIntesting);
                 //----
-                Vector2 _res_ = Vector2.zero;
+                Vector2 cursorPosition = Vector2.zero;
                 //--------------------------------------------------
-                _res_.x = 966 * (1 + Input.gyro.gravity.x);
-                _res_.y = 600 * (1 + Input.gyro.gravity.y);
+                cursorPosition.x = 966 * (1 + Input.gyro.gravity.x);
+                cursorPosition.y = 600 * (1 + Input.gyro.gravity.y);
 
-                VR_Cursor.position = _res_;
+                VR_Cursor.position = cursorPosition;
 
-                DebugHandler.DEBUG_5 = _res_.ToString();
+                DebugHandler.DEBUG_5 = cursorPosition.ToString();
 
                 VR_Cursor.gameObject.SetActive(SystemDefines.WE_ARE_ON_VR_MENU);
                 VR_Crosshair.gameObject.SetActive((!SystemDefines.WE_ARE_ON_GENERAL_LOCK && !VR_Loading_SomethingIntesting && TotalHandler.Singleton.MainActor.controllableType == SystemEnums.cControllableType.human) ? true : false);
