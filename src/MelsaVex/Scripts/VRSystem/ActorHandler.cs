@@ -38,8 +38,8 @@ namespace MelsaVex.VRSystem
         {
             Singleton = this;
 
-            ActorTypeGeneratorPoint[] l = FindObjectsOfType<ActorTypeGeneratorPoint>();
-            foreach (ActorTypeGeneratorPoint obj in l)
+            ActorTypeGeneratorPoint[] generatorPoints = FindObjectsOfType<ActorTypeGeneratorPoint>();
+            foreach (ActorTypeGeneratorPoint obj in generatorPoints)
             {
                 obj.gameObject.SetActive(false);
                 spawnerList.Add(obj);
@@ -59,7 +59,7 @@ namespace MelsaVex.VRSystem
 
                     humanType.gameObject.name = HumanTypePrefabList[i].gameObject.name;
 
-                    HumanTypeList.Add(humanType.GetComponent<HumanType>());
+                    HumanTypeList.Add(humanType);
                 }
                 else
                 {

@@ -126,7 +126,7 @@ namespace MelsaVex.VRSystem
 
                     lookAtExtraOffset = TotalHandler.Singleton.MainActor.cameraLookAtExtraOffset;
 
-                    GetComponent<Camera>().fieldOfView = (float)TotalHandler.Singleton.MainActor.cameraFOV;
+                    GetComponent<Camera>().fieldOfView = TotalHandler.Singleton.MainActor.cameraFOV;
 
                     switch (TotalHandler.Singleton.MainActor.controllableType)
                     {
