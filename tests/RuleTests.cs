@@ -8,7 +8,7 @@ using Xunit;
 
 namespace MelsaVex.Tests
 {
-    // the rules, branches and error paths that the jobs rest on
+    // the rules, branches and error paths that the features rest on
     public class RuleTests : GameTest
     {
         [Fact]

@@ -7,8 +7,8 @@ using Xunit;
 
 namespace MelsaVex.Tests
 {
-    // one test a job of ../shared/JOBS.md, through the scripts as the example's scene joins them
-    public class JobTests : GameTest
+    // one test for each thing the game does, through the scripts as the example's scene joins them
+    public class FeatureTests : GameTest
     {
         [Fact]
         public void Hud_ShowsMoneyHumanControlsAndShootOrStrike()
